@@ -44,7 +44,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
                 settings["ControllerKp"].Value = (float)pwmRectifierDeserialize.ControllerKp;
                 settings["ControllerKi"].Value = (float)pwmRectifierDeserialize.ControllerKi;
                 settings["DutyCycle"].Value = (float)pwmRectifierDeserialize.DutyCycle;
-                settings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.stopped;
+                settings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Stopped;
             }
         }
 

@@ -17,8 +17,8 @@ namespace RaltaLia.Instruments.LVPwmRectifier.Resources.Translation
 			}
 		}
 
-		static string res = @"\LVPwmRectifier.ExternalRes.dll";
-		static string entryAssemblyName = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + @"\";
+		static string res = Path.DirectorySeparatorChar + "LVPwmRectifier.ExternalRes.dll";
+		static string entryAssemblyName = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + Path.DirectorySeparatorChar;
 		internal static string ResPath
 		{
 			get
@@ -44,7 +44,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier.Resources.Translation
 				}
 				catch(FileNotFoundException e1)
 				{
-					res  = Assembly.LoadFrom(entryAssemblyName + @"en\" + Images.res);
+					res  = Assembly.LoadFrom(entryAssemblyName + "en" + Path.DirectorySeparatorChar + Images.res);
 					System.Diagnostics.Trace.WriteLine("LVPwmRectifierImageRes: " + e1.ToString());
 				}
 				return res;

@@ -11,7 +11,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
     {
 		public LVPwmRectifierDutyCycleFunction(LVEmsPwmRectifier.FunctionType fctType)
 		{
-			if(fctType == LVEmsPwmRectifier.FunctionType.PWM_INVERTER_CONTROLLER)
+			if(fctType == LVEmsPwmRectifier.FunctionType.AdjustableDC)
             {
 				AddFunction("D", 0, new MeterModeDutyCycleQ1Q4());
 				CurrentFunctionIndex = 0;    

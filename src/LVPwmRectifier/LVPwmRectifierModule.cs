@@ -52,7 +52,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 		public virtual int Initialize()
 		{
-			this.Controls.Add(new LVPwmRectifierModuleForm(mParentWindow));
+			this.Controls.Add(moduleForm = new LVPwmRectifierModuleForm(mParentWindow));
 			return 0;
 		}
 

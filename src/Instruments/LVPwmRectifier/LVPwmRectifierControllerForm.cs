@@ -89,11 +89,11 @@ namespace RaltaLia.Instruments.LVPwmRectifier
             functionipe = (LVEmsPwmRectifier.FunctionType)settings["PwmRectifierType"].Value;
             switch (functionipe)
             {
-                case LVEmsPwmRectifier.FunctionType.GRIDTIEDINVERTER:
+                case LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     Picture = Images.Three_Phase_PWM_Rectifier_Inverter_Controller;
                     break;
 
-                case LVEmsPwmRectifier.FunctionType.PWMWITHBUCKBOOST:
+                case LVEmsPwmRectifier.FunctionType.Chopper:
                     break;
             }
         }

@@ -121,13 +121,13 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
             switch (functionType)
             {
-                case LVEmsPwmRectifier.FunctionType.PWMWITHBUCKBOOST:
+                case LVEmsPwmRectifier.FunctionType.Chopper:
                     // Set diagram
                     Diagram = Images.PWM_Rectifier_Inverter_With_Buck_Boost;
                     LVThreadSafe.SetPropertyFromResKey(labelBigTitle, typeof(Strings), "TitlePWMWithBuckBoost", "Text");
                     break;
 
-                case LVEmsPwmRectifier.FunctionType.GRIDTIEDINVERTER:
+                case LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     // Set diagram
                     Diagram = Images.Three_Phase_PWM_Rectifier_Inverter;
                     LVThreadSafe.SetPropertyFromResKey(labelBigTitle, typeof(Strings ), "TitleGridTiedInverter", "Text");

@@ -337,12 +337,12 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 		public void StopPWMRectifier()
 		{
-			this.SettingsPwmRectifier["StartStop"].Value = StartStopStatus.Stop;
+			this.SettingsPwmRectifier["StartStop"].Value = StartStopStatus.Stopped;
 		}
 		public void ReconnectPWMRectifier()
 		{
 			this.SettingsPwmRectifier.FctChanged = true;
-			this.SettingsPwmRectifier["StartStop"].Value = StartStopStatus.Stop;
+			this.SettingsPwmRectifier["StartStop"].Value = StartStopStatus.Stopped;
 		}
 
 		public void AvailablePackages(int[] packages9063, int packages8960)
@@ -438,8 +438,8 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 			switch (args.Setting.Name)
 			{
 				case "PwmRectifierType":
-					if ((LVEmsPwmRectifier.FunctionType)settings["PwmRectifierType"].Value == LVEmsPwmRectifier.FunctionType.VoltageControlledPWMRectifier 
-						|| (LVEmsPwmRectifier.FunctionType)settings["PwmRectifierType"].Value == LVEmsPwmRectifier.FunctionType.CurrentControlledPWMRectifier )
+					if ((LVEmsPwmRectifier.FunctionType)settings["PwmRectifierType"].Value == LVEmsPwmRectifier.FunctionType.Chopper 
+						|| (LVEmsPwmRectifier.FunctionType)settings["PwmRectifierType"].Value == LVEmsPwmRectifier.FunctionType.AdjustableDC )
 					{
 						viewRefreshMenu.Enabled				= true;
 						viewContinuousRefreshMenu.Enabled	= true;
@@ -454,7 +454,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 					break;
 
 				case "StartStop":
-					if ((RaltaLia.Settings.StartStopStatus)settings["StartStop"].Value == RaltaLia.Settings.StartStopStatus.Start)
+					if ((RaltaLia.Settings.StartStopStatus)settings["StartStop"].Value == RaltaLia.Settings.StartStopStatus.Started)
 						StartContinuousRefresh();
 					break;
 			}
@@ -473,7 +473,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 			this.pwmRectifierGraphic.Activate();
 
 			// Configuration initiale, fonction et mode activés.
-			this.SettingsPwmRectifier["PwmRectifierType"].Value = LVEmsPwmRectifier.FunctionType.VoltageControlledPWMRectifier;
+			this.SettingsPwmRectifier["PwmRectifierType"].Value = LVEmsPwmRectifier.FunctionType.Chopper;
 			this.SettingsPwmRectifier.WriteAllSettings();
 		}
 
@@ -535,7 +535,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 			Win32.SetActiveWindow(hParent.ToInt32());
 			Win32.SetFocus(((IntPtr)((LVApp)LVPwmRectifier.GetApp()).GetWndParent()).ToInt32());
 
-			moduleSettings["StartStop"].Value = StartStopStatus.Stop;
+			moduleSettings["StartStop"].Value = StartStopStatus.Stopped;
 			moduleSettings.WriteAllSettings();
 			moduleEms.ClosePwmRectifier();
 		}

@@ -542,9 +542,9 @@ namespace RaltaLia.Instruments.LVPwmRectifier
             IFactory factory = module.AcqFactory;
             IEmsDaiController emsDaiController = factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index) as IEmsDaiController;
 
-            this.WriteSetting(args.Setting.PropertyName);
+            this.WriteSetting(args.Setting.Name);
 
-            switch (args.Setting.PropertyName)
+            switch (args.Setting.Name)
             {
                 case "ActiveCurrentCommand":
                     form.PwmRectifierGraphicPanel.FirstKnobButton.SetValueNoEvent((float)this["ActiveCurrentCommand"].Value);

@@ -159,10 +159,10 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
             switch (PwmRectifierType)
             {
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Imode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     this.meter1Data[0] = (data[0] - 8000f) / 10f;
                     break;
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Vmode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Chopper:
                     this.meter1Data[0] = (data[0] - 8000f) / 10f;
                     this.meter2Data[0] = (data[1] - 8000f) / 10f;
                     break;
@@ -207,10 +207,10 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
             switch ((RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value)
             {
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Imode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     RaltaLia.Windows.Forms.LVThreadSafe.SetPropertyFromResKey(this.firstKnobGrpBox, langType, "ActiveCurrentCommand", "Text", null);
                     break;
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Vmode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Chopper:
                     RaltaLia.Windows.Forms.LVThreadSafe.SetPropertyFromResKey(this.firstKnobGrpBox, langType, "DutyCycle", "Text", null);
                     break;
             }
@@ -247,10 +247,10 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         {
             switch ((RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value)
             {
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Imode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     moduleForm.SettingsPwmRectifier["ActiveCurrentCommand"].Value = this.firstKnobButton.Value;
                     break;
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Vmode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Chopper:
                     moduleForm.SettingsPwmRectifier["DutyCycle"].Value = this.firstKnobButton.Value;
                     break;
                 default:
@@ -265,7 +265,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
             switch (PwmRectifierType)
             {
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Imode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     moduleForm.SettingsPwmRectifier["ReactiveCurrentCommand"].Value = this.secondKnobButton.Value;
                     break;
                 default:
@@ -276,15 +276,15 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         private void OnButtonStartStop(object sender, EventArgs e)
         {
-            if ((RaltaLia.Settings.StartStopStatus)moduleForm.SettingsPwmRectifier["StartStop"].Value != RaltaLia.Settings.StartStopStatus.Active)
-                moduleForm.SettingsPwmRectifier["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Active;
+            if ((RaltaLia.Settings.StartStopStatus)moduleForm.SettingsPwmRectifier["StartStop"].Value != RaltaLia.Settings.StartStopStatus.Started)
+                moduleForm.SettingsPwmRectifier["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Started;
             else
-                moduleForm.SettingsPwmRectifier["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Inactive;
+                moduleForm.SettingsPwmRectifier["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Stopped;
         }
 
         private void OnButtonShowConnections(object sender, EventArgs e)
         {
-            LVPwmRectifierModule module = LVPwmRectifier.GetApp().Module;
+            LVPwmRectifierModule module = (LVPwmRectifierModule)LVPwmRectifier.GetApp().Module;
             LVPwmRectifierModuleForm moduleForm = (LVPwmRectifierModuleForm)module.ModuleForm;
 
             moduleForm.ConnectionsForm.Show();
@@ -306,7 +306,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
                     pwmRectifier.SendSettingsForDataTableChanged();
                     break;
                 case "StartStop":
-                    this.buttonStartStop.Checked = (RaltaLia.Settings.StartStopStatus)moduleForm.SettingsPwmRectifier["StartStop"].Value == RaltaLia.Settings.StartStopStatus.Active;
+                    this.buttonStartStop.Checked = (RaltaLia.Settings.StartStopStatus)moduleForm.SettingsPwmRectifier["StartStop"].Value == RaltaLia.Settings.StartStopStatus.Started;
                     break;
             }
         }
@@ -381,7 +381,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
             switch ((RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value)
             {
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Imode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     this.metersGroupBox.Width = 130;
                     this.metersGroupBox.Height = 170;
                     this.metersGroupBox.Visible = true;
@@ -394,7 +394,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
                     this.meter1.Visible = true;
                     break;
 
-                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Vmode:
+                case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.Chopper:
                     this.metersGroupBox.Width = 252;
                     this.metersGroupBox.Height = 170;
                     this.metersGroupBox.Visible = true;

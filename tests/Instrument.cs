@@ -1,0 +1,95 @@
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using RaltaLia;
+using RaltaLia.Instruments.LVPwmRectifier;
+using RaltaLia.LVDacEms.LVEmsCommon;
+using RaltaLia.LVDacEmsAcq;
+using RaltaLia.Settings;
+using Xunit;
+
+[assembly: AssemblyFixture(typeof(Instrument))]
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The instrument as the host runs it: the acquisition server, then the instrument for DAI 0
+// with its window on its own thread, the host setting the ranges that it asks for.
+public sealed class Instrument : IDisposable
+{
+	public const int DaiIndex = 0;
+	public readonly LVDacEmsAcqServer Server;
+	public readonly LVEmsDai Dai;
+	public LVPwmRectifier App;
+	public LVPwmRectifierModuleForm Form;
+	public int RangeRequests;
+
+	public Instrument()
+	{
+		int port = FreePort();
+		Server = LVDacEmsAcqServer.Start(port);
+		Dai = Server.GetDai(DaiIndex);
+		LVApp.RangeUpdateNeeded += delegate(LVApp app, LVEmsGlobal.RangeSelection selection)
+		{
+			Interlocked.Increment(ref RangeRequests);
+			Dai.SetInputRanges(selection);
+		};
+		ManualResetEvent ready = new ManualResetEvent(false);
+		Thread ui = new Thread(delegate()
+		{
+			App = new LVPwmRectifier(IntPtr.Zero, DaiIndex, port);
+			Form = (LVPwmRectifierModuleForm)App.MainForm;
+			ready.Set();
+			Application.Run(Form);
+		});
+		ui.SetApartmentState(ApartmentState.STA);
+		ui.IsBackground = true;
+		ui.Start();
+		ready.WaitOne();
+		Do(delegate { });
+	}
+
+	public LVPwmRectifierSettings Settings => Form.SettingsPwmRectifier;
+
+	public void Do(Action action) => Form.Invoke(action);
+
+	public T Get<T>(Func<T> function) => (T)Form.Invoke(function);
+
+	// Selects a function as a user does in the grid, once the DAI's packages allow it.
+	public void Select(LVEmsPwmRectifier.FunctionType function)
+	{
+		if (Array.IndexOf(Dai.GetPackages(), Module9063Packages.PWMRectifierPackage) < 0)
+			Dai.AddPackage(Module9063Packages.PWMRectifierPackage);
+		Do(() => Form.AvailablePackages(Dai.GetPackages(), 0));
+		Do(() => Settings["PwmRectifierType"].Value = function);
+	}
+
+	// Waits until the instrument may start, as the range check allows it.
+	public void WaitStartable() => Assert.True(WaitUntil(() => Get(() => Form.PwmRectifierGraphicPanel.ButtonStartStop.Enabled), 10000));
+
+	public static bool WaitUntil(Func<bool> condition, int milliseconds = 5000)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!condition())
+		{
+			if (watch.ElapsedMilliseconds > milliseconds)
+				return false;
+			Thread.Sleep(20);
+		}
+		return true;
+	}
+
+	public static int FreePort()
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	public void Dispose()
+	{
+	}
+}
