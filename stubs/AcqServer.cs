@@ -113,6 +113,12 @@ namespace RaltaLia.LVDacEmsAcq
 			get { return powered; }
 		}
 
+		// The current input ranges, which the host may change as its DAI window does.
+		public LVEmsGlobal.InputRangeI[] InputRangesI
+		{
+			get { return rangesI; }
+		}
+
 		public int[] GetPackages()
 		{
 			lock (packages)

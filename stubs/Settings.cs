@@ -157,13 +157,25 @@ namespace RaltaLia.Settings
 		public bool Visible
 		{
 			get { return visible; }
-			set { visible = value; owner.OnItemChanged(this); }
+			set
+			{
+				if (visible == value)
+					return;
+				visible = value;
+				owner.OnItemChanged(this);
+			}
 		}
 
 		public bool ReadOnly
 		{
 			get { return readOnly; }
-			set { readOnly = value; owner.OnItemChanged(this); }
+			set
+			{
+				if (readOnly == value)
+					return;
+				readOnly = value;
+				owner.OnItemChanged(this);
+			}
 		}
 
 		public object Up { get; set; }

@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
@@ -62,7 +64,21 @@ public sealed class Instrument : IDisposable
 		if (Array.IndexOf(Dai.GetPackages(), Module9063Packages.PWMRectifierPackage) < 0)
 			Dai.AddPackage(Module9063Packages.PWMRectifierPackage);
 		Do(() => Form.AvailablePackages(Dai.GetPackages(), 0));
-		Do(() => Settings["PwmRectifierType"].Value = function);
+		Do(() => Grid("PwmRectifierType").SetValue(Settings, function));
+	}
+
+	// A row of the settings grid.
+	public PropertyDescriptor Grid(string name) => Get(() => TypeDescriptor.GetProperties(Settings)[name]);
+
+	// A click as the mouse gives it.
+	public static void Click(Control control) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+
+	public static string[] Xdotool(string arguments)
+	{
+		using Process process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+		string output = process.StandardOutput.ReadToEnd();
+		process.WaitForExit();
+		return output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 	}
 
 	// Waits until the instrument may start, as the range check allows it.

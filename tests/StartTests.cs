@@ -24,7 +24,7 @@ public class StartTests(Instrument instrument)
 	[Fact]
 	public void File_Close_ends_the_example_host()
 	{
-		string[] before = Xdotool("search --name Three-Phase");
+		string[] before = Instrument.Xdotool("search --name Three-Phase");
 		Process host = Process.Start(new ProcessStartInfo("mono", "LVPwmRectifierExample.exe " + Instrument.FreePort())
 		{
 			UseShellExecute = false,
@@ -33,11 +33,11 @@ public class StartTests(Instrument instrument)
 		try
 		{
 			string window = null;
-			Assert.True(Instrument.WaitUntil(() => (window = Xdotool("search --name Three-Phase").Except(before).FirstOrDefault()) != null, 60000));
+			Assert.True(Instrument.WaitUntil(() => (window = Instrument.Xdotool("search --name Three-Phase").Except(before).FirstOrDefault()) != null, 60000));
 			Thread.Sleep(2000);
-			Xdotool("mousemove --window " + window + " 14 10 click 1");
+			Instrument.Xdotool("mousemove --window " + window + " 14 10 click 1");
 			Thread.Sleep(1000);
-			Xdotool("mousemove --window " + window + " 30 30 click 1");
+			Instrument.Xdotool("mousemove --window " + window + " 30 30 click 1");
 			Assert.True(host.WaitForExit(20000));
 			Assert.Equal(0, host.ExitCode);
 		}
@@ -46,13 +46,5 @@ public class StartTests(Instrument instrument)
 			if (!host.HasExited)
 				host.Kill();
 		}
-	}
-
-	private static string[] Xdotool(string arguments)
-	{
-		using Process process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
-		string output = process.StandardOutput.ReadToEnd();
-		process.WaitForExit();
-		return output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 	}
 }

@@ -53,7 +53,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 		private void RefreshGrid()
 		{
 			refreshPending = false;
-			propertyGrid.SelectedObject = settings;
+			propertyGrid.Refresh();
 		}
 
 		#region Windows Forms Designer generated code
