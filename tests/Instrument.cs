@@ -70,8 +70,10 @@ public sealed class Instrument : IDisposable
 	// A row of the settings grid.
 	public PropertyDescriptor Grid(string name) => Get(() => TypeDescriptor.GetProperties(Settings)[name]);
 
-	// A click as the mouse gives it.
-	public static void Click(Control control) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+	// An event as the mouse or the keyboard gives it.
+	public static void Raise(object target, string method, EventArgs e) => target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
+
+	public static void Click(Control control) => Raise(control, "OnClick", EventArgs.Empty);
 
 	public static string[] Xdotool(string arguments)
 	{

@@ -25,11 +25,11 @@ public class SettingsTests(Instrument instrument)
 		instrument.Do(() => instrument.Grid("ControllerKp").SetValue(Settings, 5f));
 		instrument.Select(Function.AdjustableDC);
 
-		Assert.Equal(new[] { "Function Selection: Function", "Function Settings: Start/Stop", "PWM Rectifier/Inverter: Active Current Command (A)",
-			"PWM Rectifier/Inverter: Reactive Current Command (A)", "PWM Rectifier/Inverter: Phase Adjuster (deg)", "PWM Rectifier/Inverter: Active Current Kp",
+		Assert.Equal(new[] { "Function Selection: Function", "Function Settings: Start/Stop", "PWM Rectifier/Inverter: Active Current (A)",
+			"PWM Rectifier/Inverter: Reactive Current (A)", "PWM Rectifier/Inverter: Phase Adjuster (deg)", "PWM Rectifier/Inverter: Active Current Kp",
 			"PWM Rectifier/Inverter: Active Current Ki", "PWM Rectifier/Inverter: Reactive Current Kp", "PWM Rectifier/Inverter: Reactive Current Ki" }, GridRows());
 		Assert.Equal(3f, Settings["ControllerKp"].Value);
-		Assert.Equal(("Active Current Command (A)", -1.5f, 1.5f, true, 304), Knobs());
+		Assert.Equal(("Active Current (A)", -1.5f, 1.5f, true, 304), Knobs());
 		Assert.Equal(Function.AdjustableDC, instrument.Dai.Written["PwmRectifierType"]);
 
 		instrument.Select(Function.Chopper);
