@@ -336,6 +336,12 @@ namespace RaltaLia.Settings
 		{
 		}
 
+		public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+		{
+			SettingItem item = Setting.ItemOf(context);
+			return item == null || item.AllowedEnumValues == null || item.AllowedEnumValues.Length > 0;
+		}
+
 		public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
 			SettingItem item = Setting.ItemOf(context);

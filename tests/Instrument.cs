@@ -61,9 +61,13 @@ public sealed class Instrument : IDisposable
 	// Selects a function as a user does in the grid, once the DAI's packages allow it.
 	public void Select(LVEmsPwmRectifier.FunctionType function)
 	{
-		if (Array.IndexOf(Dai.GetPackages(), Module9063Packages.PWMRectifierPackage) < 0)
-			Dai.AddPackage(Module9063Packages.PWMRectifierPackage);
-		Do(() => Form.AvailablePackages(Dai.GetPackages(), 0));
+		object[] allowed = Settings["PwmRectifierType"].AllowedEnumValues;
+		if (allowed == null || allowed.Length == 0)
+		{
+			if (Array.IndexOf(Dai.GetPackages(), Module9063Packages.PWMRectifierPackage) < 0)
+				Dai.AddPackage(Module9063Packages.PWMRectifierPackage);
+			Do(() => Form.AvailablePackages(Dai.GetPackages(), 0));
+		}
 		Do(() => Grid("PwmRectifierType").SetValue(Settings, function));
 	}
 
