@@ -79,6 +79,14 @@ public sealed class Instrument : IDisposable
 
 	public static void Click(Control control) => Raise(control, "OnClick", EventArgs.Empty);
 
+	// Answers a message box with its default button, pressing again until it has gone.
+	public static void Answer(string window) => Assert.True(WaitUntil(() =>
+	{
+		Xdotool("key --window " + window + " Return");
+		Thread.Sleep(300);
+		return Array.IndexOf(Xdotool("search --maxdepth 1 --name ."), window) < 0;
+	}, 10000));
+
 	public static string[] Xdotool(string arguments)
 	{
 		using Process process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true });

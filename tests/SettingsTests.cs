@@ -118,7 +118,7 @@ public class SettingsTests(Instrument instrument)
 		Assert.False(Settings["StartStop"].ReadOnly);
 
 		// With the DAI's window open, the user is asked first.
-		string[] before = Instrument.Xdotool("search --name Three-Phase");
+		string[] before = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase");
 		Settings.SetDAIOpened(Instrument.DaiIndex);
 		try
 		{
@@ -126,9 +126,9 @@ public class SettingsTests(Instrument instrument)
 			instrument.Select(Function.AdjustableDC);
 			instrument.Select(Function.Chopper);
 			string question = null;
-			Assert.True(Instrument.WaitUntil(() => (question = Instrument.Xdotool("search --name Three-Phase").Except(before).FirstOrDefault()) != null));
+			Assert.True(Instrument.WaitUntil(() => (question = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase").Except(before).FirstOrDefault()) != null));
 			Assert.Equal(requests + 1, instrument.RangeRequests);
-			Instrument.Xdotool("key --window " + question + " Return");
+			Instrument.Answer(question);
 			instrument.WaitStartable();
 			Assert.Equal(requests + 2, instrument.RangeRequests);
 		}

@@ -24,7 +24,7 @@ public class StartTests(Instrument instrument)
 	[Fact]
 	public void File_Close_ends_the_example_host()
 	{
-		string[] before = Instrument.Xdotool("search --name Three-Phase");
+		string[] before = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase");
 		Process host = Process.Start(new ProcessStartInfo("mono", "LVPwmRectifierExample.exe " + Instrument.FreePort())
 		{
 			UseShellExecute = false,
@@ -33,7 +33,7 @@ public class StartTests(Instrument instrument)
 		try
 		{
 			string window = null;
-			Assert.True(Instrument.WaitUntil(() => (window = Instrument.Xdotool("search --name Three-Phase").Except(before).FirstOrDefault()) != null, 60000));
+			Assert.True(Instrument.WaitUntil(() => (window = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase").Except(before).FirstOrDefault()) != null, 60000));
 			Thread.Sleep(2000);
 			Instrument.Xdotool("mousemove --window " + window + " 14 10 click 1");
 			Thread.Sleep(1000);
