@@ -31,11 +31,11 @@ public class MeterTests(Instrument instrument)
 		instrument.Select(Function.AdjustableDC);
 		instrument.WaitStartable();
 		instrument.Do(() => instrument.Grid("ActiveCurrentCommand").SetValue(instrument.Settings, 1f));
-		instrument.Do(() => Instrument.Click(Panel.ButtonStartStop));
+		instrument.Do(() => instrument.Grid("StartStop").SetValue(instrument.Settings, StartStopStatus.Started));
 		Assert.True(Instrument.WaitUntil(() => instrument.Get(() => Math.Abs(Panel.Meter1.Value - 298.6f) < 0.01)));
 		Assert.Equal((true, false, "DC Bus Voltage", "V", "#0.0"), instrument.Get(() => (Panel.Meter1.Visible, Panel.Meter2.Visible,
 			Panel.Meter1.Description, Panel.Meter1.Modes.CurrentUnits.CurrentSingleUnit, Panel.Meter1.Precision)));
-		instrument.Do(() => Instrument.Click(Panel.ButtonStartStop));
+		instrument.Do(() => instrument.Grid("StartStop").SetValue(instrument.Settings, StartStopStatus.Stopped));
 		Assert.True(Instrument.WaitUntil(() => instrument.Get(() => Panel.Meter1.Value == 0f)));
 
 		StartChopper(30f);

@@ -84,6 +84,7 @@ public class SettingsTests(Instrument instrument)
 	{
 		instrument.Select(Function.Chopper);
 		instrument.WaitStartable();
+		instrument.Do(() => instrument.Grid("StartStop").SetValue(Settings, StartStopStatus.Stopped));
 
 		instrument.Do(() => Instrument.Click(Panel.ButtonStartStop));
 		Assert.Equal((StartStopStatus.Started, true, true), (Settings["StartStop"].Value, instrument.Dai.Powered, instrument.Get(() => Panel.ButtonStartStop.Checked)));
