@@ -84,7 +84,7 @@ public sealed class Instrument : IDisposable
 	{
 		Xdotool("key --window " + window + " Return");
 		Thread.Sleep(300);
-		return Array.IndexOf(Xdotool("search --maxdepth 1 --name ."), window) < 0;
+		return Array.IndexOf(Xdotool("search --onlyvisible --maxdepth 1 --name ."), window) < 0;
 	}, 10000));
 
 	public static string[] Xdotool(string arguments)

@@ -119,7 +119,7 @@ public class SettingsTests(Instrument instrument)
 		Assert.False(Settings["StartStop"].ReadOnly);
 
 		// With the DAI's window open, the user is asked first.
-		string[] before = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase");
+		string[] before = Instrument.Xdotool("search --onlyvisible --maxdepth 1 --name Three-Phase");
 		Settings.SetDAIOpened(Instrument.DaiIndex);
 		try
 		{
@@ -127,7 +127,7 @@ public class SettingsTests(Instrument instrument)
 			instrument.Select(Function.AdjustableDC);
 			instrument.Select(Function.Chopper);
 			string question = null;
-			Assert.True(Instrument.WaitUntil(() => (question = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase").Except(before).FirstOrDefault()) != null));
+			Assert.True(Instrument.WaitUntil(() => (question = Instrument.Xdotool("search --onlyvisible --maxdepth 1 --name Three-Phase").Except(before).FirstOrDefault()) != null));
 			Assert.Equal(requests + 1, instrument.RangeRequests);
 			Instrument.Answer(question);
 			instrument.WaitStartable();

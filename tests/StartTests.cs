@@ -24,7 +24,7 @@ public class StartTests(Instrument instrument)
 	[Fact]
 	public void File_Close_ends_the_example_host()
 	{
-		string[] before = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase");
+		string[] before = Instrument.Xdotool("search --onlyvisible --maxdepth 1 --name Three-Phase");
 		Process host = Process.Start(new ProcessStartInfo("mono", "LVPwmRectifierExample.exe " + Instrument.FreePort())
 		{
 			UseShellExecute = false,
@@ -33,11 +33,18 @@ public class StartTests(Instrument instrument)
 		try
 		{
 			string window = null;
-			Assert.True(Instrument.WaitUntil(() => (window = Instrument.Xdotool("search --maxdepth 1 --name Three-Phase").Except(before).FirstOrDefault()) != null, 60000));
-			Thread.Sleep(2000);
-			Instrument.Xdotool("mousemove --window " + window + " 14 10 click 1");
-			Thread.Sleep(1000);
-			Instrument.Xdotool("mousemove --window " + window + " 30 30 click 1");
+			Assert.True(Instrument.WaitUntil(() => (window = Instrument.Xdotool("search --onlyvisible --maxdepth 1 --name Three-Phase").Except(before).FirstOrDefault()) != null, 60000));
+			// The window may not take clicks at once: click again while it is still there.
+			Assert.True(Instrument.WaitUntil(() =>
+			{
+				if (!Instrument.Xdotool("search --onlyvisible --maxdepth 1 --name Three-Phase").Contains(window))
+					return true;
+				Instrument.Xdotool("mousemove --window " + window + " 14 10 click 1");
+				Thread.Sleep(1000);
+				Instrument.Xdotool("mousemove --window " + window + " 30 30 click 1");
+				Thread.Sleep(3000);
+				return false;
+			}, 30000));
 			Assert.True(host.WaitForExit(20000));
 			Assert.Equal(0, host.ExitCode);
 		}

@@ -85,7 +85,7 @@ public class WindowTests(Instrument instrument)
 		MenuItem contents = Menu(2, 0);
 		instrument.Form.BeginInvoke(new MethodInvoker(() => contents.PerformClick()));
 		string[] message = null;
-		Assert.True(Instrument.WaitUntil(() => (message = Instrument.Xdotool("search --maxdepth 1 --name ^Help$")).Length > 0));
+		Assert.True(Instrument.WaitUntil(() => (message = Instrument.Xdotool("search --onlyvisible --maxdepth 1 --name ^Help$")).Length > 0));
 		Instrument.Answer(message[0]);
 	}
 }
