@@ -26,6 +26,7 @@ public sealed class Instrument : IDisposable
 	public LVPwmRectifier App;
 	public LVPwmRectifierModuleForm Form;
 	public int RangeRequests;
+	private readonly Thread ui;
 
 	public Instrument()
 	{
@@ -38,7 +39,7 @@ public sealed class Instrument : IDisposable
 			Dai.SetInputRanges(selection);
 		};
 		ManualResetEvent ready = new ManualResetEvent(false);
-		Thread ui = new Thread(delegate()
+		ui = new Thread(delegate()
 		{
 			App = new LVPwmRectifier(IntPtr.Zero, DaiIndex, port);
 			Form = (LVPwmRectifierModuleForm)App.MainForm;
@@ -119,7 +120,11 @@ public sealed class Instrument : IDisposable
 		return port;
 	}
 
+	// Ends as the host does: closes the window, then disposes the module.
 	public void Dispose()
 	{
+		Do(() => Form.Close());
+		ui.Join(10000);
+		App.Module.Dispose();
 	}
 }
