@@ -17,8 +17,6 @@ public class HostTests(Instrument instrument)
 	private LVPwmRectifierModuleForm Form => instrument.Form;
 	private LVPwmRectifierSettings Settings => instrument.Settings;
 
-	private void Set(string name, object value) => instrument.Do(() => instrument.Grid(name).SetValue(Settings, value));
-
 	[Fact]
 	public void The_data_table_lists_the_visible_meters_and_settings_and_a_function_change_tells_the_host()
 	{
@@ -30,8 +28,8 @@ public class HostTests(Instrument instrument)
 		LVApp.SettingsForDataTableChanged -= changed;
 		Assert.Equal(1, changes);
 
-		Set("ActiveCurrentCommand", 0.5f);
-		Set("PhaseAjuster", 5);
+		instrument.Set("ActiveCurrentCommand", 0.5f);
+		instrument.Set("PhaseAjuster", 5);
 		string instrumentType = null, instrumentName = null;
 		ArrayList settings = new ArrayList(), data = new ArrayList();
 		instrument.Do(() => Form.GetTableSetting(ref instrumentType, ref instrumentName, ref settings));
@@ -49,10 +47,10 @@ public class HostTests(Instrument instrument)
 	{
 		instrument.Select(Function.Chopper);
 		instrument.WaitStartable();
-		Set("DutyCycle", 33f);
-		Set("DCBusVoltage", 190f);
-		Set("PhaseAjuster", 10);
-		Set("StartStop", StartStopStatus.Started);
+		instrument.Set("DutyCycle", 33f);
+		instrument.Set("DCBusVoltage", 190f);
+		instrument.Set("PhaseAjuster", 10);
+		instrument.Set("StartStop", StartStopStatus.Started);
 		LVPwmRectifierModule module = (LVPwmRectifierModule)instrument.App.Module;
 		LVPwmRectifierSerializable saved = new LVPwmRectifierSerializable();
 		module.GetSettings(ref saved, Settings);
@@ -91,7 +89,7 @@ public class HostTests(Instrument instrument)
 
 		instrument.Select(Function.Chopper);
 		instrument.WaitStartable();
-		Set("StartStop", StartStopStatus.Started);
+		instrument.Set("StartStop", StartStopStatus.Started);
 		instrument.Do(() => Form.StopPWMRectifier());
 		Assert.Equal((StartStopStatus.Stopped, false), (Settings["StartStop"].Value, instrument.Dai.Powered));
 	}
@@ -101,7 +99,7 @@ public class HostTests(Instrument instrument)
 	{
 		instrument.Select(Function.Chopper);
 		instrument.WaitStartable();
-		Set("StartStop", StartStopStatus.Started);
+		instrument.Set("StartStop", StartStopStatus.Started);
 		Settings.SetDAIOpened(Instrument.DaiIndex + 1);
 		try
 		{

@@ -69,8 +69,11 @@ public sealed class Instrument : IDisposable
 				Dai.AddPackage(Module9063Packages.PWMRectifierPackage);
 			Do(() => Form.AvailablePackages(Dai.GetPackages(), 0));
 		}
-		Do(() => Grid("PwmRectifierType").SetValue(Settings, function));
+		Set("PwmRectifierType", function);
 	}
+
+	// Sets a value as the settings grid does.
+	public void Set(string name, object value) => Do(() => Grid(name).SetValue(Settings, value));
 
 	// A row of the settings grid.
 	public PropertyDescriptor Grid(string name) => Get(() => TypeDescriptor.GetProperties(Settings)[name]);

@@ -21,8 +21,8 @@ public class MeterTests(Instrument instrument)
 	{
 		instrument.Select(Function.Chopper);
 		instrument.WaitStartable();
-		instrument.Do(() => instrument.Grid("DutyCycle").SetValue(instrument.Settings, dutyCycle));
-		instrument.Do(() => instrument.Grid("StartStop").SetValue(instrument.Settings, StartStopStatus.Started));
+		instrument.Set("DutyCycle", dutyCycle);
+		instrument.Set("StartStop", StartStopStatus.Started);
 	}
 
 	[Fact]
@@ -30,12 +30,12 @@ public class MeterTests(Instrument instrument)
 	{
 		instrument.Select(Function.AdjustableDC);
 		instrument.WaitStartable();
-		instrument.Do(() => instrument.Grid("ActiveCurrentCommand").SetValue(instrument.Settings, 1f));
-		instrument.Do(() => instrument.Grid("StartStop").SetValue(instrument.Settings, StartStopStatus.Started));
+		instrument.Set("ActiveCurrentCommand", 1f);
+		instrument.Set("StartStop", StartStopStatus.Started);
 		Assert.True(Instrument.WaitUntil(() => instrument.Get(() => Math.Abs(Panel.Meter1.Value - 298.6f) < 0.01)));
 		Assert.Equal((true, false, "DC Bus Voltage", "V", "#0.0"), instrument.Get(() => (Panel.Meter1.Visible, Panel.Meter2.Visible,
 			Panel.Meter1.Description, Panel.Meter1.Modes.CurrentUnits.CurrentSingleUnit, Panel.Meter1.Precision)));
-		instrument.Do(() => instrument.Grid("StartStop").SetValue(instrument.Settings, StartStopStatus.Stopped));
+		instrument.Set("StartStop", StartStopStatus.Stopped);
 		Assert.True(Instrument.WaitUntil(() => instrument.Get(() => Panel.Meter1.Value == 0f)));
 
 		StartChopper(30f);
@@ -52,7 +52,7 @@ public class MeterTests(Instrument instrument)
 		Assert.True(Instrument.WaitUntil(() => MetersShow(200f, 180f)));
 		Assert.False(instrument.Get(() => ContinuousRefreshMenu.Checked || Panel.ContRefreshButton.Checked));
 
-		instrument.Do(() => instrument.Grid("DutyCycle").SetValue(instrument.Settings, 20f));
+		instrument.Set("DutyCycle", 20f);
 		Thread.Sleep(1200);
 		Assert.True(MetersShow(200f, 180f));
 		instrument.Do(() => Instrument.Click(Panel.RefreshButton));
@@ -67,13 +67,13 @@ public class MeterTests(Instrument instrument)
 		instrument.Do(() => RefreshMenu.PerformClick());
 		instrument.Do(() => ContinuousRefreshMenu.PerformClick());
 		Assert.True(instrument.Get(() => ContinuousRefreshMenu.Checked && Panel.ContRefreshButton.Checked));
-		instrument.Do(() => instrument.Grid("DutyCycle").SetValue(instrument.Settings, 20f));
+		instrument.Set("DutyCycle", 20f);
 		Assert.True(Instrument.WaitUntil(() => MetersShow(200f, 80f), 2000));
 
 		instrument.Do(() => Instrument.Click(Panel.ContRefreshButton));
 		Assert.False(instrument.Get(() => ContinuousRefreshMenu.Checked || Panel.ContRefreshButton.Checked));
 		Thread.Sleep(600);
-		instrument.Do(() => instrument.Grid("DutyCycle").SetValue(instrument.Settings, 30f));
+		instrument.Set("DutyCycle", 30f);
 		Thread.Sleep(1200);
 		Assert.True(MetersShow(200f, 80f));
 	}

@@ -22,7 +22,7 @@ public class SettingsTests(Instrument instrument)
 	public void Choosing_a_function_shows_its_settings_restores_the_defaults_sets_the_knobs_and_writes_it()
 	{
 		instrument.Select(Function.Chopper);
-		instrument.Do(() => instrument.Grid("ControllerKp").SetValue(Settings, 5f));
+		instrument.Set("ControllerKp", 5f);
 		instrument.Select(Function.AdjustableDC);
 
 		Assert.Equal(new[] { "Function Selection: Function", "Function Settings: Start/Stop", "PWM Rectifier/Inverter: Active Current (A)",
@@ -46,7 +46,7 @@ public class SettingsTests(Instrument instrument)
 		foreach (var (name, value) in new (string, object)[] { ("ActiveCurrentCommand", 0.4f), ("ReactiveCurrentCommand", -0.3f), ("PhaseAjuster", 15),
 			("ActiveCurrentKp", 0.5f), ("ActiveCurrentKi", 6f), ("ReactiveCurrentKp", 0.6f), ("ReactiveCurrentKi", 7f) })
 		{
-			instrument.Do(() => instrument.Grid(name).SetValue(Settings, value));
+			instrument.Set(name, value);
 			Assert.Equal(value, instrument.Dai.Written[name]);
 		}
 		Assert.Equal((0.4f, -0.3f), instrument.Get(() => (Panel.FirstKnobButton.Value, Panel.SecondKnobButton.Value)));
@@ -58,7 +58,7 @@ public class SettingsTests(Instrument instrument)
 		instrument.Select(Function.Chopper);
 		foreach (var (name, value) in new (string, float)[] { ("DCBusVoltage", 180f), ("ControllerKp", 2f), ("ControllerKi", 5f), ("DutyCycle", 30f) })
 		{
-			instrument.Do(() => instrument.Grid(name).SetValue(Settings, value));
+			instrument.Set(name, value);
 			Assert.Equal(value, instrument.Dai.Written[name]);
 		}
 		Assert.Equal(30f, instrument.Get(() => Panel.FirstKnobButton.Value));
@@ -70,7 +70,7 @@ public class SettingsTests(Instrument instrument)
 	public void A_value_outside_its_range_is_refused_by_the_grid_and_not_written()
 	{
 		instrument.Select(Function.Chopper);
-		instrument.Do(() => instrument.Grid("DutyCycle").SetValue(Settings, 30f));
+		instrument.Set("DutyCycle", 30f);
 
 		Exception refused = instrument.Get(() => Record.Exception(() => instrument.Grid("DutyCycle").SetValue(Settings, 45f)));
 
@@ -84,11 +84,11 @@ public class SettingsTests(Instrument instrument)
 	{
 		instrument.Select(Function.Chopper);
 		instrument.WaitStartable();
-		instrument.Do(() => instrument.Grid("StartStop").SetValue(Settings, StartStopStatus.Stopped));
+		instrument.Set("StartStop", StartStopStatus.Stopped);
 
 		instrument.Do(() => Instrument.Click(Panel.ButtonStartStop));
 		Assert.Equal((StartStopStatus.Started, true, true), (Settings["StartStop"].Value, instrument.Dai.Powered, instrument.Get(() => Panel.ButtonStartStop.Checked)));
-		instrument.Do(() => instrument.Grid("StartStop").SetValue(Settings, StartStopStatus.Stopped));
+		instrument.Set("StartStop", StartStopStatus.Stopped);
 		Assert.Equal((StartStopStatus.Stopped, false, false), (Settings["StartStop"].Value, instrument.Dai.Powered, instrument.Get(() => Panel.ButtonStartStop.Checked)));
 
 		instrument.Dai.ClosePwmRectifier();
