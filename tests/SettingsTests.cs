@@ -118,6 +118,18 @@ public class SettingsTests(Instrument instrument)
 		Assert.Equal(LVEmsGlobal.InputRangeI.AC8A, instrument.Dai.InputRangesI[0]);
 		Assert.False(Settings["StartStop"].ReadOnly);
 
+		// A range changed at the DAI stops the running instrument from the window's thread.
+		instrument.Set("StartStop", StartStopStatus.Started);
+		bool? offThread = null;
+		SettingsHandler stopped = delegate { offThread = instrument.Form.InvokeRequired; };
+		Settings["StartStop"].SettingsChanged += stopped;
+		instrument.Dai.InputRangesI[1] = LVEmsGlobal.InputRangeI.AC40A;
+		Assert.True(Instrument.WaitUntil(() => offThread != null));
+		Settings["StartStop"].SettingsChanged -= stopped;
+		Assert.Equal((false, false), (offThread, instrument.Dai.Powered));
+		instrument.Dai.InputRangesI[1] = LVEmsGlobal.InputRangeI.AC8A;
+		instrument.WaitStartable();
+
 		// With the DAI's window open, the user is asked first.
 		string[] before = Instrument.Xdotool("search --onlyvisible --maxdepth 1 --name Three-Phase");
 		Settings.SetDAIOpened(Instrument.DaiIndex);

@@ -568,6 +568,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
                 case "PwmRectifierType":
 
                     rangeTimer.Stop();
+                    rangeTimer.SynchronizingObject = form;
                     fctChanged = true;
                     form.DiagramPanel.UpdateDiagram();
                     this["ActiveCurrentKp"].Value = 0.3f;
