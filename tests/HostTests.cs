@@ -110,6 +110,11 @@ public class HostTests(Instrument instrument)
 			Assert.True(Instrument.WaitUntil(() => instrument.RangeRequests == requests + 1));
 			instrument.WaitStartable();
 			Assert.Equal(LVEmsGlobal.InputRangeI.AC8A, instrument.Dai.InputRangesI[0]);
+
+			// Writing all settings to the DAI that comes back writes its function too.
+			instrument.Dai.SetPwmRectifierType(Function.AdjustableDC);
+			instrument.Do(() => Settings.WriteAllSettings());
+			Assert.Equal(Function.Chopper, instrument.Dai.Written["PwmRectifierType"]);
 		}
 		finally
 		{

@@ -442,6 +442,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
             IFactory factory = module.AcqFactory;
             IEmsDaiController emsDaiController = factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index) as IEmsDaiController;
 
+            WriteSetting("PwmRectifierType");
             WriteSetting("StartStop");
             WriteSetting("ActiveCurrentCommand");
             WriteSetting("ReactiveCurrentCommand");
