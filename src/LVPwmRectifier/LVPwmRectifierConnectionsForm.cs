@@ -50,9 +50,12 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
-			// Hide instead of closing
-			e.Cancel = true;
-			base.Hide();
+			// Hide instead of closing, unless the application or the system is ending
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				base.Hide();
+			}
 		}
 
 		private void OnSettingsChanged(object obj, SettingEventArgs args)

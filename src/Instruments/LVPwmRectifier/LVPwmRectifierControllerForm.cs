@@ -66,10 +66,14 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             //
-            // Set cancel to true so the form will not close and call Hide instead
+            // Set cancel to true so the form will not close and call Hide instead,
+            // unless the application or the system is ending
             //
-            e.Cancel = true;
-            base.Hide();
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                base.Hide();
+            }
         }
 
         private void OnSettingsChanged(object obj, SettingEventArgs args)
