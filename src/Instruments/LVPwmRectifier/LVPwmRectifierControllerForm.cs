@@ -98,6 +98,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
                     break;
 
                 case LVEmsPwmRectifier.FunctionType.Chopper:
+                    Picture = Images.Three_Phase_PWM_Rectifier_Inverter;
                     break;
             }
         }
