@@ -158,7 +158,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 		}
 		protected override void InitMode()
 		{
-			AddMode(Strings.ModeDC, new MeterUnitsVoltage(), true);
+			AddMode(Strings.ModeAC, new MeterUnitsVoltage(), true);
 			
 		}
 	}
