@@ -535,6 +535,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 			Win32.SetActiveWindow(hParent.ToInt32());
 			Win32.SetFocus(((IntPtr)((LVApp)LVPwmRectifier.GetApp()).GetWndParent()).ToInt32());
 
+			StopContinuousRefresh();
 			moduleSettings["StartStop"].Value = StartStopStatus.Stopped;
 			moduleSettings.WriteAllSettings();
 			moduleEms.ClosePwmRectifier();
