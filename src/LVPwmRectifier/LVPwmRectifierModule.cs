@@ -42,7 +42,8 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 		public override void Dispose()
 		{
-			((LVAcqClient)acqClient).StopThread();
+			if (acqClient != null)
+				((LVAcqClient)acqClient).StopThread();
 			base.Dispose();
 		}
 
