@@ -12,33 +12,8 @@ namespace RaltaLia.Windows.Forms
 	{
 	}
 
-	// Its state may be set from any thread, as the range check's timer does; it is applied on
-	// the control's own thread.
 	public class LVCheckBox : CheckBox
 	{
-		public new bool Enabled
-		{
-			get { return base.Enabled; }
-			set
-			{
-				if (InvokeRequired)
-					Invoke(new MethodInvoker(delegate { base.Enabled = value; }));
-				else
-					base.Enabled = value;
-			}
-		}
-
-		public new bool Checked
-		{
-			get { return base.Checked; }
-			set
-			{
-				if (InvokeRequired)
-					Invoke(new MethodInvoker(delegate { base.Checked = value; }));
-				else
-					base.Checked = value;
-			}
-		}
 	}
 
 	public class LVLabel : Label
