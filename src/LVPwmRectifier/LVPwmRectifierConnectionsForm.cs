@@ -31,7 +31,8 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 		#endregion
 
 		/// <summary>
-		/// Sets the AC network of the front panel.
+		/// Sets the AC network of the front panel. Each function has one front panel picture,
+		/// the same for both networks, so only the function selects it.
 		/// </summary>
 		/// <param name="network">AC network</param>
 		public void SetACNetwork(LVEmsGlobal.ACNetwork network)
