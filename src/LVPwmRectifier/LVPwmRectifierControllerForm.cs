@@ -88,10 +88,10 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         private void SelectImageFromPwmRectifierType()
         {
-            LVEmsPwmRectifier.FunctionType functionipe;
+            LVEmsPwmRectifier.FunctionType functionType;
 
-            functionipe = (LVEmsPwmRectifier.FunctionType)settings["PwmRectifierType"].Value;
-            switch (functionipe)
+            functionType = (LVEmsPwmRectifier.FunctionType)settings["PwmRectifierType"].Value;
+            switch (functionType)
             {
                 case LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     Picture = Images.Three_Phase_PWM_Rectifier_Inverter_Controller;

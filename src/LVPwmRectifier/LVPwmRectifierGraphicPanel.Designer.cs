@@ -155,9 +155,9 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         /// <param name="data">The data.</param>
         public void SetMeterData(float[] data)
         {
-            RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType PwmRectifierType = (RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value;
+            RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType pwmRectifierType = (RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value;
 
-            switch (PwmRectifierType)
+            switch (pwmRectifierType)
             {
                 case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     this.meter1Data[0] = (data[0] - 8000f) / 10f;
@@ -174,7 +174,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         public void UpdateKnobsAndMetersPosition()
         {
-            RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType PwmRectifierType = (RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value;
+            RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType pwmRectifierType = (RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value;
 
             int nextLeft = 12;
 
@@ -261,9 +261,9 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         private void OnSecondKnobButtonMovement(RaltaLia.Windows.Forms.KnobButtonEventArgs e)
         {
-            RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType PwmRectifierType = (RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value;
+            RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType pwmRectifierType = (RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value;
 
-            switch (PwmRectifierType)
+            switch (pwmRectifierType)
             {
                 case LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType.AdjustableDC:
                     moduleForm.SettingsPwmRectifier["ReactiveCurrentCommand"].Value = this.secondKnobButton.Value;

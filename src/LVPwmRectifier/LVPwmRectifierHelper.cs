@@ -26,10 +26,10 @@ namespace RaltaLia.Instruments.LVPwmRectifier
                 return;
             }
 
-            LVPwmRectifierModuleForm dmeForm =  (LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm;
+            LVPwmRectifierModuleForm moduleForm =  (LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm;
 
-            dmeForm.Location = pwmRectifierDeserialize.WindowLocation;
-            dmeForm.Size = pwmRectifierDeserialize.WindowSize;
+            moduleForm.Location = pwmRectifierDeserialize.WindowLocation;
+            moduleForm.Size = pwmRectifierDeserialize.WindowSize;
             lock (settings)
             {
                 settings["PwmRectifierType"].Value = (LVEmsPwmRectifier.FunctionType) pwmRectifierDeserialize.PwmRectifierType;
@@ -50,7 +50,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         public void AssignSettingsToValues(LVPwmRectifierSettings settings, ref LVPwmRectifierSerializable pwmRectifierSerialize)
         {
-            LVPwmRectifierModuleForm dmeForm =  (LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm;
+            LVPwmRectifierModuleForm moduleForm =  (LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm;
 
             pwmRectifierSerialize.PwmRectifierType = (int)(settings["PwmRectifierType"].Value);
             pwmRectifierSerialize.ActiveCurrentCommand = (float)(settings["ActiveCurrentCommand"].Value);
@@ -65,8 +65,8 @@ namespace RaltaLia.Instruments.LVPwmRectifier
             pwmRectifierSerialize.ControllerKi = (float)(settings["ControllerKi"].Value);
             pwmRectifierSerialize.DutyCycle = (float)(settings["DutyCycle"].Value);
             pwmRectifierSerialize.StartStop = (int)(settings["StartStop"].Value);
-            pwmRectifierSerialize.WindowLocation = dmeForm.Location;
-            pwmRectifierSerialize.WindowSize = dmeForm.Size;
+            pwmRectifierSerialize.WindowLocation = moduleForm.Location;
+            pwmRectifierSerialize.WindowSize = moduleForm.Size;
         }
         
     }

@@ -113,8 +113,8 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 		{
 			base.OnTranslate(sender, e);
 
-			Type typeOfT = typeof(Strings);
-			LVThreadSafe.SetPropertyFromResKey(this, typeOfT, "LKEY_102", "Text", null);
+			Type resType = typeof(Strings);
+			LVThreadSafe.SetPropertyFromResKey(this, resType, "LKEY_102", "Text", null);
 		}
 
 		public ResourceManager GetRessMgr()

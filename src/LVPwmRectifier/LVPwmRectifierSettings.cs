@@ -35,10 +35,10 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         };
 
         public const int FunctionSelectionOrder = 5;
-        public const int FunctionSettingsorder = 4;
-        public const int PWNRectifierInverterOrder = 3;
+        public const int FunctionSettingsOrder = 4;
+        public const int PWMRectifierInverterOrder = 3;
         public const int DCVoltageControlOrder = 2;
-        public const int BuckBoostChopper = 1;
+        public const int BuckBoostChopperOrder = 1;
 
         private const string StringsTypeName = "RaltaLia.Instruments.LVPwmRectifier.Resources.Translation.Strings";
 
@@ -130,7 +130,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, PWNRectifierInverterOrder, "FctPWMRectifierInverter", "ActiveCurrentCommand", "")]
+        [Translation(StringsTypeName, PWMRectifierInverterOrder, "FctPWMRectifierInverter", "ActiveCurrentCommand", "")]
         [Step(0.1f, 0.01f), Validation(typeof(float), -1.5f, 1.5f, "0.00", false)]
         public float ActiveCurrentCommand
         {
@@ -149,7 +149,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, PWNRectifierInverterOrder, "FctPWMRectifierInverter", "ReactiveCurrentCommand", "")]
+        [Translation(StringsTypeName, PWMRectifierInverterOrder, "FctPWMRectifierInverter", "ReactiveCurrentCommand", "")]
         [Step(0.1f, 0.01f), Validation(typeof(float), -1.5f, 1.5f, "0.00", false)]
         public float ReactiveCurrentCommand
         {
@@ -172,7 +172,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, FunctionSettingsorder, "LKEY_125", "LKEY_129", "")]
+        [Translation(StringsTypeName, FunctionSettingsOrder, "LKEY_125", "LKEY_129", "")]
         public StartStopStatus StartStop
         {
             get
@@ -190,7 +190,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, PWNRectifierInverterOrder, "FctPWMRectifierInverter", "PhaseAjuster", "")]
+        [Translation(StringsTypeName, PWMRectifierInverterOrder, "FctPWMRectifierInverter", "PhaseAjuster", "")]
         [Step(1, 1), Validation(typeof(int), -90, 90, "0", false)]
         public int PhaseAjuster
         {
@@ -209,7 +209,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, PWNRectifierInverterOrder, "FctPWMRectifierInverter", "ActiveCurrentKp", "")]
+        [Translation(StringsTypeName, PWMRectifierInverterOrder, "FctPWMRectifierInverter", "ActiveCurrentKp", "")]
         [Step(0.1f, 0.01f), Validation(typeof(float), 0f, 10f, "0.00", false)]
         public float ActiveCurrentKp
         {
@@ -228,7 +228,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, PWNRectifierInverterOrder, "FctPWMRectifierInverter", "ActiveCurrentKi", "")]
+        [Translation(StringsTypeName, PWMRectifierInverterOrder, "FctPWMRectifierInverter", "ActiveCurrentKi", "")]
         [Step(0.1f, 0.01f), Validation(typeof(float), 0f, 200f, "0.00", false)]
         public float ActiveCurrentKi
         {
@@ -247,7 +247,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, PWNRectifierInverterOrder, "FctPWMRectifierInverter", "ReactiveCurrentKp", "")]
+        [Translation(StringsTypeName, PWMRectifierInverterOrder, "FctPWMRectifierInverter", "ReactiveCurrentKp", "")]
         [Step(0.1f, 0.01f), Validation(typeof(float), 0f, 10f, "0.00", false)]
         public float ReactiveCurrentKp
         {
@@ -266,7 +266,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, PWNRectifierInverterOrder, "FctPWMRectifierInverter", "ReactiveCurrentKi", "")]
+        [Translation(StringsTypeName, PWMRectifierInverterOrder, "FctPWMRectifierInverter", "ReactiveCurrentKi", "")]
         [Step(0.1f, 0.01f), Validation(typeof(float), 0f, 200f, "0.00", false)]
         public float ReactiveCurrentKi
         {
@@ -342,7 +342,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         [Browsable(true)]
         [ReadOnly(false)]
         [Localizable(true)]
-        [Translation(StringsTypeName, BuckBoostChopper, "FctBuckBoostChopper", "DutyCycle", "")]
+        [Translation(StringsTypeName, BuckBoostChopperOrder, "FctBuckBoostChopper", "DutyCycle", "")]
         [Step(0.1f, 0.01f), Validation(typeof(float), 10f, 40f, "0.0", false)]
         public float DutyCycle
         {
