@@ -19,14 +19,14 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         public void AssignValuesToSettings(LVPwmRectifierSettings settings, LVPwmRectifierSerializable pwmRectifierDeserialize)
         {            
-            if(((LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm).InvokeRequired)
+            if(((LVPwmRectifierModuleForm)LVApp.GetApp().MainForm).InvokeRequired)
             {
-                ((LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm).BeginInvoke(new MethodInvoker_AssignValuesToSettings(AssignValuesToSettings), new object[2] { settings, pwmRectifierDeserialize });
+                ((LVPwmRectifierModuleForm)LVApp.GetApp().MainForm).BeginInvoke(new MethodInvoker_AssignValuesToSettings(AssignValuesToSettings), new object[2] { settings, pwmRectifierDeserialize });
 
                 return;
             }
 
-            LVPwmRectifierModuleForm moduleForm =  (LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm;
+            LVPwmRectifierModuleForm moduleForm =  (LVPwmRectifierModuleForm)LVApp.GetApp().MainForm;
 
             moduleForm.Location = pwmRectifierDeserialize.WindowLocation;
             moduleForm.Size = pwmRectifierDeserialize.WindowSize;
@@ -50,7 +50,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         public void AssignSettingsToValues(LVPwmRectifierSettings settings, ref LVPwmRectifierSerializable pwmRectifierSerialize)
         {
-            LVPwmRectifierModuleForm moduleForm =  (LVPwmRectifierModuleForm)((LVPwmRectifier)LVApp.GetApp()).MainForm;
+            LVPwmRectifierModuleForm moduleForm =  (LVPwmRectifierModuleForm)LVApp.GetApp().MainForm;
 
             pwmRectifierSerialize.PwmRectifierType = (int)(settings["PwmRectifierType"].Value);
             pwmRectifierSerialize.ActiveCurrentCommand = (float)(settings["ActiveCurrentCommand"].Value);

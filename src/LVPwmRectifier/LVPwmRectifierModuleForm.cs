@@ -82,8 +82,8 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 			settings = new LVPwmRectifierSettings();
 
-			((Hashtable)LVLanguage.LanguagePropertyProviderHashtable).Add(this, staticPropertyProvider);
-			((LVModuleMenu)		mainMenu).EnableItemEvents();
+			LVLanguage.LanguagePropertyProviderHashtable.Add(this, staticPropertyProvider);
+			mainMenu.EnableItemEvents();
 			base.Initialize();
 
 			// Se collecte la reference de la fenetre parent pour la proprietee 'Owner' de cette 
@@ -180,69 +180,69 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 				setting.Add(data);
 			}
 
-			if (((LVPwmRectifierSettings)settings)["ActiveCurrentCommand"].Visible)
+			if (settings["ActiveCurrentCommand"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ActiveCurrentCommand"]).DisplayName, "A", "");
+				data = new LVRecordSetting(instrument, settings["ActiveCurrentCommand"].DisplayName, "A", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ReactiveCurrentCommand"].Visible)
+			if (settings["ReactiveCurrentCommand"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ReactiveCurrentCommand"]).DisplayName, "A", "");
+				data = new LVRecordSetting(instrument, settings["ReactiveCurrentCommand"].DisplayName, "A", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["PhaseAjuster"].Visible)
+			if (settings["PhaseAjuster"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["PhaseAjuster"]).DisplayName, "°", "");
+				data = new LVRecordSetting(instrument, settings["PhaseAjuster"].DisplayName, "°", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ActiveCurrentKp"].Visible)
+			if (settings["ActiveCurrentKp"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ActiveCurrentKp"]).DisplayName, "", "");
+				data = new LVRecordSetting(instrument, settings["ActiveCurrentKp"].DisplayName, "", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ActiveCurrentKi"].Visible)
+			if (settings["ActiveCurrentKi"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ActiveCurrentKi"]).DisplayName, "", "");
+				data = new LVRecordSetting(instrument, settings["ActiveCurrentKi"].DisplayName, "", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ReactiveCurrentKp"].Visible)
+			if (settings["ReactiveCurrentKp"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ReactiveCurrentKp"]).DisplayName, "", "");
+				data = new LVRecordSetting(instrument, settings["ReactiveCurrentKp"].DisplayName, "", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ReactiveCurrentKi"].Visible)
+			if (settings["ReactiveCurrentKi"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ReactiveCurrentKi"]).DisplayName, "", "");
+				data = new LVRecordSetting(instrument, settings["ReactiveCurrentKi"].DisplayName, "", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["DCBusVoltage"].Visible)
+			if (settings["DCBusVoltage"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["DCBusVoltage"]).DisplayName, "V", "");
+				data = new LVRecordSetting(instrument, settings["DCBusVoltage"].DisplayName, "V", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ControllerKp"].Visible)
+			if (settings["ControllerKp"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ControllerKp"]).DisplayName, "", "");
+				data = new LVRecordSetting(instrument, settings["ControllerKp"].DisplayName, "", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ControllerKi"].Visible)
+			if (settings["ControllerKi"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["ControllerKi"]).DisplayName, "", "");
+				data = new LVRecordSetting(instrument, settings["ControllerKi"].DisplayName, "", "");
 				setting.Add(data);
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["DutyCycle"].Visible)
+			if (settings["DutyCycle"].Visible)
 			{
-				data = new LVRecordSetting(instrument, (((LVPwmRectifierSettings)settings)["DutyCycle"]).DisplayName, "%", "");
+				data = new LVRecordSetting(instrument, settings["DutyCycle"].DisplayName, "%", "");
 				setting.Add(data);
 			}
 		}
@@ -269,59 +269,59 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 				AddRecord(ref data, meter2.MeterName + ": " + meter2.Description, meter2.Value.ToString(precision));
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ActiveCurrentCommand"].Visible)
+			if (settings["ActiveCurrentCommand"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ActiveCurrentCommand"]).DisplayName, ((LVPwmRectifierSettings)settings)["ActiveCurrentCommand"].Value.ToString());
+				AddRecord(ref data, settings["ActiveCurrentCommand"].DisplayName, settings["ActiveCurrentCommand"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ReactiveCurrentCommand"].Visible)
+			if (settings["ReactiveCurrentCommand"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ReactiveCurrentCommand"]).DisplayName, ((LVPwmRectifierSettings)settings)["ReactiveCurrentCommand"].Value.ToString());
+				AddRecord(ref data, settings["ReactiveCurrentCommand"].DisplayName, settings["ReactiveCurrentCommand"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["PhaseAjuster"].Visible)
+			if (settings["PhaseAjuster"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["PhaseAjuster"]).DisplayName, ((LVPwmRectifierSettings)settings)["PhaseAjuster"].Value.ToString());
+				AddRecord(ref data, settings["PhaseAjuster"].DisplayName, settings["PhaseAjuster"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ActiveCurrentKp"].Visible)
+			if (settings["ActiveCurrentKp"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ActiveCurrentKp"]).DisplayName, ((LVPwmRectifierSettings)settings)["ActiveCurrentKp"].Value.ToString());
+				AddRecord(ref data, settings["ActiveCurrentKp"].DisplayName, settings["ActiveCurrentKp"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ActiveCurrentKi"].Visible)
+			if (settings["ActiveCurrentKi"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ActiveCurrentKi"]).DisplayName, ((LVPwmRectifierSettings)settings)["ActiveCurrentKi"].Value.ToString());
+				AddRecord(ref data, settings["ActiveCurrentKi"].DisplayName, settings["ActiveCurrentKi"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ReactiveCurrentKp"].Visible)
+			if (settings["ReactiveCurrentKp"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ReactiveCurrentKp"]).DisplayName, ((LVPwmRectifierSettings)settings)["ReactiveCurrentKp"].Value.ToString());
+				AddRecord(ref data, settings["ReactiveCurrentKp"].DisplayName, settings["ReactiveCurrentKp"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ReactiveCurrentKi"].Visible)
+			if (settings["ReactiveCurrentKi"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ReactiveCurrentKi"]).DisplayName, ((LVPwmRectifierSettings)settings)["ReactiveCurrentKi"].Value.ToString());
+				AddRecord(ref data, settings["ReactiveCurrentKi"].DisplayName, settings["ReactiveCurrentKi"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["DCBusVoltage"].Visible)
+			if (settings["DCBusVoltage"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["DCBusVoltage"]).DisplayName, ((LVPwmRectifierSettings)settings)["DCBusVoltage"].Value.ToString());
+				AddRecord(ref data, settings["DCBusVoltage"].DisplayName, settings["DCBusVoltage"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ControllerKp"].Visible)
+			if (settings["ControllerKp"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ControllerKp"]).DisplayName, ((LVPwmRectifierSettings)settings)["ControllerKp"].Value.ToString());
+				AddRecord(ref data, settings["ControllerKp"].DisplayName, settings["ControllerKp"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["ControllerKi"].Visible)
+			if (settings["ControllerKi"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["ControllerKi"]).DisplayName, ((LVPwmRectifierSettings)settings)["ControllerKi"].Value.ToString());
+				AddRecord(ref data, settings["ControllerKi"].DisplayName, settings["ControllerKi"].Value.ToString());
 			}
 			
-			if (((LVPwmRectifierSettings)settings)["DutyCycle"].Visible)
+			if (settings["DutyCycle"].Visible)
 			{
-				AddRecord(ref data, (((LVPwmRectifierSettings)settings)["DutyCycle"]).DisplayName, ((LVPwmRectifierSettings)settings)["DutyCycle"].Value.ToString());
+				AddRecord(ref data, settings["DutyCycle"].DisplayName, settings["DutyCycle"].Value.ToString());
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 		public void SetACNetwork(LVEmsGlobal.ACNetwork network)
 		{
-			LVPwmRectifierModuleForm mainForm = (LVPwmRectifierModuleForm)((LVApp)LVPwmRectifier.GetApp()).MainForm;
+			LVPwmRectifierModuleForm mainForm = (LVPwmRectifierModuleForm)LVPwmRectifier.GetApp().MainForm;
 			LVPwmRectifierSettings	moduleSettings = mainForm.SettingsPwmRectifier;
 
 			moduleSettings.SetACNetwork(network);
@@ -368,7 +368,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 		public void SetModule9063Index(int index)
 		{
-			LVPwmRectifierModuleForm mainForm = (LVPwmRectifierModuleForm)((LVApp)LVPwmRectifier.GetApp()).MainForm;
+			LVPwmRectifierModuleForm mainForm = (LVPwmRectifierModuleForm)LVPwmRectifier.GetApp().MainForm;
 			LVPwmRectifierSettings	moduleSettings = mainForm.SettingsPwmRectifier;
 			LVModule				module = LVPwmRectifier.GetApp().Module;
 			IFactory				factory = module.AcqFactory;
@@ -523,7 +523,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			LVPwmRectifierModuleForm	mainForm	= (LVPwmRectifierModuleForm)((LVApp)LVPwmRectifier.GetApp()).MainForm;
+			LVPwmRectifierModuleForm	mainForm	= (LVPwmRectifierModuleForm)LVPwmRectifier.GetApp().MainForm;
 			LVPwmRectifierSettings		moduleSettings = mainForm.SettingsPwmRectifier;
 
 			LVModule					module		= LVPwmRectifier.GetApp().Module;
@@ -531,9 +531,9 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
 			moduleEms = (IEmsDaiController)(factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index));
 
-			IntPtr						hParent		= ((LVApp)LVPwmRectifier.GetApp()).GetWndParent();
+			IntPtr						hParent		= LVPwmRectifier.GetApp().GetWndParent();
 			Win32.SetActiveWindow(hParent.ToInt32());
-			Win32.SetFocus(((IntPtr)((LVApp)LVPwmRectifier.GetApp()).GetWndParent()).ToInt32());
+			Win32.SetFocus(LVPwmRectifier.GetApp().GetWndParent().ToInt32());
 
 			StopContinuousRefresh();
 			moduleSettings["StartStop"].Value = StartStopStatus.Stopped;
