@@ -71,11 +71,6 @@ namespace RaltaLia.Instruments.LVPwmRectifier
             //
             // The translation of the panel is done here.
             //
-            LVPwmRectifierSettings settingsPwmRectifier;
-
-            settingsPwmRectifier = ((LVPwmRectifierModuleForm)
-                (LVPwmRectifier.GetApp().MainForm)).SettingsPwmRectifier;
-
             UpdateDiagram();         
 
             LVThreadSafe.SetPropertyFromResKey(buttonShowConnections, typeof(Strings), "buttonShowConnections", "Text");
@@ -145,9 +140,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         public void ZoomIn()
         {
             int x = pictureDiagram.Left;
-            int w = pictureDiagram.Width;
             int y = pictureDiagram.Top;
-            int h = pictureDiagram.Height;
             int w2 = pictureDiagram.Width + 10;
             int h2 = pictureDiagram.Height + 10;
             
@@ -161,9 +154,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         public void ZoomOut()
         {
             int x = pictureDiagram.Left;
-            int w = pictureDiagram.Width;
             int y = pictureDiagram.Top;
-            int h = pictureDiagram.Height;
             int w2 = pictureDiagram.Width - 10;
             int h2 = pictureDiagram.Height - 10;
 
@@ -289,9 +280,6 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         private void OnSettingsChanged(object obj, SettingEventArgs args)
         {
-            LVPwmRectifierModuleForm form =
-                (LVPwmRectifierModuleForm)LVPwmRectifier.GetApp().MainForm;
-
             UpdateDiagram();
 
             switch (args.Setting.Name)
@@ -363,8 +351,6 @@ namespace RaltaLia.Instruments.LVPwmRectifier
             double diagramWidth = 2162;
             double diagramHeight = 1200;
 
-            int w = pictureDiagram.Width;
-            int h = pictureDiagram.Height;
             bool firstAdjust = (((Width - 40) / (double)(Height - 96)) > (diagramWidth / diagramHeight));
             
             // If we are reducing the image too much, move it back to its initial size

@@ -174,8 +174,6 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 
         public void UpdateKnobsAndMetersPosition()
         {
-            RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType pwmRectifierType = (RaltaLia.LVDacEms.LVEmsCommon.LVEmsPwmRectifier.FunctionType)moduleForm.SettingsPwmRectifier["PwmRectifierType"].Value;
-
             int nextLeft = 12;
 
             if (this.firstKnobGrpBox.Visible == true)

@@ -162,7 +162,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 		
 		public void GetTableSetting(ref string instrument, ref string instrumentName, ref ArrayList setting)
 		{
-			LVRecordSetting data = new LVRecordSetting();
+			LVRecordSetting data;
 
 			setting.Clear();
 			instrument	= LVPwmRectifier.GetApp().GetType().Name;
@@ -249,9 +249,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 		
 		public void GetTableData(ref ArrayList data)
 		{
-			LVModule					module	= LVPwmRectifier.GetApp().Module;
 			string						instrument = LVPwmRectifier.GetApp().GetType().Name;
-			LVRecordData				Record = new LVRecordData();
 
 			data.Clear();
 
@@ -513,12 +511,11 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 		private void AddRecord(ref ArrayList data, string text, string obj)
 		{
 			string instrument		= LVPwmRectifier.GetApp().GetType().Name;
-			LVRecordData Record = new LVRecordData();
 			float val;
 			try { val=Convert.ToSingle(obj); } catch { val=0; }		
 
-			Record = new LVRecordData(instrument, text, val);
-			data.Add(Record);
+			LVRecordData record = new LVRecordData(instrument, text, val);
+			data.Add(record);
 		}
 
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)

@@ -438,10 +438,6 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         /// </summary>
         public override void WriteAllSettings()
         {
-            LVModule module = LVPwmRectifier.GetApp().Module;
-            IFactory factory = module.AcqFactory;
-            IEmsDaiController emsDaiController = factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index) as IEmsDaiController;
-
             WriteSetting("PwmRectifierType");
             WriteSetting("StartStop");
             WriteSetting("ActiveCurrentCommand");
@@ -540,8 +536,6 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         {
             LVPwmRectifierModule module = LVPwmRectifier.GetApp().Module as LVPwmRectifierModule;
             LVPwmRectifierModuleForm form = (LVPwmRectifierModuleForm)module.ModuleForm;
-            IFactory factory = module.AcqFactory;
-            IEmsDaiController emsDaiController = factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index) as IEmsDaiController;
 
             this.WriteSetting(args.Setting.Name);
 
@@ -618,8 +612,6 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         {
             LVPwmRectifierModule module = LVPwmRectifier.GetApp().Module as LVPwmRectifierModule;
             LVPwmRectifierModuleForm form = (LVPwmRectifierModuleForm)module.ModuleForm;
-            IFactory factory = module.AcqFactory;
-            IEmsDaiController emsDaiController = factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index) as IEmsDaiController;
 
             // Hide everything
             this["ActiveCurrentCommand"].Visible = false;
