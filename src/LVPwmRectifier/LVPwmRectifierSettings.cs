@@ -741,7 +741,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         private void OnTimerRange(Object source, System.Timers.ElapsedEventArgs e)
         {
             LVPwmRectifier app = (LVPwmRectifier)LVPwmRectifier.GetApp(typeof(LVPwmRectifier));
-            LVModule module = LVPwmRectifier.GetApp().Module as LVModule;
+            LVModule module = LVPwmRectifier.GetApp().Module;
             LVPwmRectifierModuleForm form = (LVPwmRectifierModuleForm)module.ModuleForm;
             LVEmsPwmRectifier.FunctionType functionTypeSelected = (LVEmsPwmRectifier.FunctionType)this["PwmRectifierType"].Value;
             IFactory factory = module.AcqFactory;
@@ -841,7 +841,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         /// <param name="e">Event arguments</param>
         private void OnActiveCurrentTick(object sender, EventArgs e)
         {
-            LVModule module = LVPwmRectifier.GetApp().Module as LVModule;
+            LVModule module = LVPwmRectifier.GetApp().Module;
             IFactory factory = module.AcqFactory;
             IEmsDaiController emsDaiController = factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index) as IEmsDaiController;
 
@@ -873,7 +873,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
         /// <param name="e">Event arguments</param>
         private void OnReactiveCurrentTick(object sender, EventArgs e)
         {
-            LVModule module = LVPwmRectifier.GetApp().Module as LVModule;
+            LVModule module = LVPwmRectifier.GetApp().Module;
             IFactory factory = module.AcqFactory;
             IEmsDaiController emsDaiController = factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index) as IEmsDaiController;
 
